@@ -1,0 +1,30 @@
+using System;
+using System.Threading;
+
+// The Unity host's part, and a player's presses.
+var ads = Scenes.Ads();
+ads.ShowBanner();
+Thread.Sleep(500);
+var menu = Scenes.Menu();
+Console.WriteLine("Levels: " + Scenes.Buttons(menu));
+menu.ShowListPicker();
+Scenes.Play(menu, 1);
+var (finish, car) = Scenes.Level(Finnish.finishType.finishLine);
+Console.WriteLine(Scenes.Enter(finish, car));
+Scenes.Wait(ads.interstitialAd.IsLoaded);
+ads.ShowRegular();
+Scenes.Play(Scenes.Menu(), 2);
+(finish, car) = Scenes.Level(Finnish.finishType.parkingStop);
+car.bounds.max.x = 5;
+Console.WriteLine(Scenes.Enter(finish, car));
+car.bounds.max.x = 2;
+Console.WriteLine(Scenes.Enter(finish, car));
+StaticClass.CrossSceneInformation = 1;
+menu = Scenes.Menu();
+Console.WriteLine("Level list open: " + menu.scroll.activeSelf);
+Console.WriteLine("Levels: " + Scenes.Buttons(menu));
+menu.RateAs();
+menu.MoreAps();
+ads.LoadReward();
+Scenes.Wait(ads.GetReward().IsLoaded);
+ads.ShowReward();
