@@ -88,6 +88,7 @@ public class AdsManager : MonoBehaviour
     private void RequestBannerAd()
     {
         // Each call builds a new banner placed at the top of the screen.
+        bannerView?.Destroy();
         this.bannerView = new BannerView(bannerID, AdSize.Banner, AdPosition.Top);
         this.bannerView.LoadAd(createRequest());
         this.bannerView.OnAdLoaded += this.HandleOnAdLoaded;

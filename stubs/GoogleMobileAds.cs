@@ -30,6 +30,7 @@ namespace GoogleMobileAds.Api
 		});
 
 		public bool IsLoaded() => loaded;
+		public void Destroy() => OnAdLoaded = null;
 
 		public void Show()
 		{

@@ -76,12 +76,7 @@ namespace UnityEngine
 		public Transform parent;
 		internal List<Transform> children = new();
 
-		public void SetParent(Transform newParent)
-		{
-			parent?.children.Remove(this);
-			parent = newParent;
-			newParent?.children.Add(this);
-		}
+		public void SetParent(Transform newParent) => (parent = newParent).children.Add(this);
 
 		public IEnumerator GetEnumerator() => children.GetEnumerator();
 	}

@@ -30,7 +30,9 @@ public class Tests
 		Assert.Null(ads.bannerView);
 		ads.hasAds = true;
 		ads.ShowBanner();
-		Assert.True(Scenes.Wait(() => output.ToString() == "Ad shown: YOUR_BANNER_AD_UNIT_ID\n"));
+		ads.ShowBanner();
+		System.Threading.Thread.Sleep(500);
+		Assert.Equal("Ad shown: YOUR_BANNER_AD_UNIT_ID\n", output.ToString());
 	}
 
 	[Fact]
