@@ -58,7 +58,7 @@ public class MenuController : MonoBehaviour
         {
 
             GameObject newButton = Instantiate(buttonTemplate);
-            newButton.GetComponent<ButtonScript>().SetText(i + string.Empty);
+            newButton.GetComponent<ButtonScript>().SetText(i.ToString());
             newButton.SetActive(true);
             // Copies join the template's parent, so they share its layout.
             newButton.transform.SetParent(buttonTemplate.transform.parent);
