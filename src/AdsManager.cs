@@ -94,7 +94,7 @@ public class AdsManager : MonoBehaviour
         this.bannerView.OnAdLoaded += this.HandleOnAdLoaded;
     }
 
-    private void HandleOnAdLoaded(object a,EventArgs args)
+    private void HandleOnAdLoaded(object sender,EventArgs args)
     {
         // Checked again because hasAds may be turned off while the banner is still loading.
         if (hasAds)
